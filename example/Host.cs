@@ -17,7 +17,7 @@ public static class Host
     /// </summary>
     static readonly Dictionary<Type, string> layouts = new Dictionary<Type, string>
     {
-        { typeof(Menu), "storepage:Pages helppage:Pages noadscosttext:storepage unlockallcosttext:storepage -Pages -ThemeSelection -storeblackbg -helpblackbg" },
+        { typeof(Menu), "storepage:Pages helppage:Pages noadscosttext:storepage unlockallcosttext:storepage -Pages -helppage -ThemeSelection -storeblackbg -helpblackbg" },
         { typeof(LevelComplete), "titleimage:LCPage fullboard:LCPage nxtbtns:LCPage bonuscash:LCPage damagecash:LCPage totalcash:LCPage availablecash:LCPage damage:LCPage screenshot:LCPage doublereward:LCPage"
             + " sharetext:sharepopup ratetext:ratepopup pack1amt:shoppage pack2amt:shoppage pack3amt:shoppage pack4amt:shoppage pack5amt:shoppage -sharepopup -ratepopup -loading -storepage -shoppage" },
         { typeof(PurchaseChecr), "vehiclecost:Lockset videocount:Lockset totalcash:Lockset" },

@@ -37,9 +37,7 @@ namespace UnityEngine
         public Transform parent;
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool awake, started;
 
@@ -184,9 +182,14 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's method by name, public or private; an exception is logged and the game goes on, as in Unity.</summary>
+        static MethodInfo Method(MonoBehaviour target, string method)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
         public static object Call(MonoBehaviour target, string method, string arg)
         {
-            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo m = Method(target, method);
             if (m == null) return null;
             ParameterInfo[] ps = m.GetParameters();
             object[] args = ps.Select(p => arg != null && p.ParameterType.IsPrimitive ? Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)
@@ -198,7 +201,7 @@ namespace UnityEngine
         /// <summary>Sends a message to every active script that has a method of that name; false when none has.</summary>
         public static bool Send(string method, string arg)
         {
-            List<MonoBehaviour> receivers = Behaviours().Where(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null).ToList();
+            List<MonoBehaviour> receivers = Behaviours().Where(b => Method(b, method) != null).ToList();
             foreach (MonoBehaviour b in receivers) Call(b, method, arg);
             return receivers.Count > 0;
         }
@@ -257,15 +260,15 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour { public string text = ""; }
+    public class Text : Component { public string text = ""; }
 
-    public class Image : Behaviour
+    public class Image : Component
     {
         public Sprite sprite;
         public Color color = new Color { r = 1, g = 1, b = 1, a = 1 };
     }
 
-    public class Button : Behaviour { public bool interactable = true; }
+    public class Button : Component { public bool interactable = true; }
 }
 
 namespace UnityEngine.SceneManagement

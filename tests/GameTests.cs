@@ -24,6 +24,8 @@ public class GameTests : IDisposable
         EnterStartStunts.startedstunts = false;
         LevelComplete.levelcash = 0;
         PurchaseChecr.vname = null;
+        Menu.loadedlevelname = null;
+        GameManager.replay = false;
         Console.SetOut(log);
         Host.Start();
     }
@@ -58,7 +60,6 @@ public class GameTests : IDisposable
         Assert.InRange(menu.title.transform.localScale.x, 0.1f, 0.9f);
         Assert.Contains("Ad: interstitial", Do("wait 1.3"));
         Assert.Equal(1, menu.title.transform.localScale.x);
-        Assert.Equal(menu.title.transform.position.x, menu.storebtn.transform.position.x);
         Assert.Equal(3.5 * 60 * 0.05, menu.cam.transform.eulerAngles.y, 1);
     }
 

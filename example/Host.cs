@@ -49,16 +49,16 @@ public static class Host
     {
         string[] words = line.Trim().Split(new[] { ' ' }, 2);
         string arg = words.Length > 1 ? words[1] : null;
+        PurchaseChecr panel = UnityEngine.Object.FindObjectOfType<PurchaseChecr>();
         if (words[0] == "wait")
             Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
         else if (words[0] == "damage")
             RCC_CarControllerV3.VehicleDamagePoints = float.Parse(arg, CultureInfo.InvariantCulture);
-        else if (words[0] == "vehicle" && UnityEngine.Object.FindObjectOfType<PurchaseChecr>())
+        else if (words[0] == "vehicle" && panel)
         {
             PurchaseChecr.vname = arg;
-            GameObject panel = UnityEngine.Object.FindObjectOfType<PurchaseChecr>().gameObject;
-            panel.SetActive(false);
-            panel.SetActive(true);
+            panel.gameObject.SetActive(false);
+            panel.gameObject.SetActive(true);
         }
         else if (!Engine.Send(words[0], arg))
             Console.WriteLine("unknown command here: " + line);

@@ -181,12 +181,12 @@ namespace UnityEngine
             return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        /// <summary>Calls a script's method by name, public or private; an exception is logged and the game goes on, as in Unity.</summary>
         static MethodInfo Method(MonoBehaviour target, string method)
         {
             return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         }
 
+        /// <summary>Calls a script's method by name, public or private; an exception is logged and the game goes on, as in Unity.</summary>
         public static object Call(MonoBehaviour target, string method, string arg)
         {
             MethodInfo m = Method(target, method);

@@ -107,7 +107,11 @@ public static class Host
         {
             string[] pair = item.Split(':');
             if (item[0] == '-') named[item.Substring(1)].SetActive(false);
-            else named[pair[0]].transform.parent = (named.ContainsKey(pair[1]) ? named[pair[1]] : named[pair[1]] = new GameObject(pair[1])).transform;
+            else
+            {
+                if (!named.ContainsKey(pair[1])) named[pair[1]] = new GameObject(pair[1]);
+                named[pair[0]].transform.parent = named[pair[1]].transform;
+            }
         }
         return go;
     }

@@ -19,6 +19,11 @@ public class AdsManager : MonoBehaviour {
     public static AdsManager Instance;
 
     /// <summary>
+    /// Set to 1 by Purchaser once no-ads is bought.
+    /// </summary>
+    public const string NoAdsKey = "NoAdsPurchased";
+
+    /// <summary>
     /// 0 is no-ads, 1 is unlock-all, and 2 to 6 are the cash packs; Purchaser buys by index.
     /// </summary>
     public ProductInfo[] productIds = new ProductInfo[]
@@ -73,7 +78,7 @@ public class AdsManager : MonoBehaviour {
     void ShowInterstitial()
     {
         // Buying no-ads (Purchaser, product 0) stops every interstitial.
-        if (PlayerPrefs.GetInt("NoAdsPurchased", 0) == 1)
+        if (PlayerPrefs.GetInt(NoAdsKey, 0) == 1)
             return;
 
         print("Interstitial at " + _reachedpage);

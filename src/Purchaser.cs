@@ -40,7 +40,7 @@ public class Purchaser : MonoBehaviour {
 
         if (index == 0)
         {
-            PlayerPrefs.SetInt("NoAdsPurchased", 1);
+            PlayerPrefs.SetInt(AdsManager.NoAdsKey, 1);
         }
         else if (index == 1)
         {

@@ -7,7 +7,7 @@ public static class PlayerPrefsX
 {
     public static void SetIntArray(string key, int[] values)
     {
-        PlayerPrefs.SetString(key, string.Join("\n", values));
+        SetStringArray(key, Array.ConvertAll(values, v => v.ToString()));
     }
 
     public static int[] GetIntArray(string key)

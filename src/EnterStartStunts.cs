@@ -51,9 +51,9 @@ public class EnterStartStunts : MonoBehaviour
 
         startedstunts = true;
         RCCSettings.autoReset = false;
-        dashboard.SetActive(false);
+        if (dashboard) dashboard.SetActive(false);
         SSS.SetActive(false);
-        dashboard.transform.position = new Vector3(2000,0,0);
+        if (dashboard) dashboard.transform.position = new Vector3(2000,0,0);
         // The wheel camera comes in 1 s after entry, and SwitchCam schedules the return to TPS 5 s
         // after that.
         Invoke("SwitchCam", 1f);
@@ -63,14 +63,15 @@ public class EnterStartStunts : MonoBehaviour
     void SwitchCam()
     {
         RCC_Camera.obj.ChangeCamera(RCC_Camera.CameraMode.WHEEL);
+        reset = false;
         
         Invoke("ResetCam", 5);
     }
 
 
     /// <summary>
-    /// Once set, ResetCam no longer switches back to TPS, so only the first entry per instance
-    /// returns the camera.
+    /// Set once ResetCam has switched back to TPS; SwitchCam clears it, so each entry returns the
+    /// camera.
     /// </summary>
     bool reset;
     void ResetCam()

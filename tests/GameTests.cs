@@ -263,7 +263,17 @@ public class GameTests : IDisposable
         Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.obj.cameraMode);
         Do("wait 5");
         Assert.Equal(RCC_Camera.CameraMode.TPS, RCC_Camera.obj.cameraMode);
-        Do("OnTriggerEnter", "wait 7");
+        Do("OnTriggerEnter", "wait 1.1");
+        Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.obj.cameraMode);
+        Do("wait 5");
+        Assert.Equal(RCC_Camera.CameraMode.TPS, RCC_Camera.obj.cameraMode);
+
+        Action<string> build = Engine.build;
+        Engine.build = scene => { build(scene); Engine.objects.Remove(Find("RCC_DashboardInputs")); };
+        UnityEngine.SceneManagement.SceneManager.LoadScene("URGame");
+        Engine.EndFrame();
+        Assert.DoesNotContain("Exception", Do("OnTriggerEnter", "wait 1.1"));
+        Assert.False(Shown("Home"));
         Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.obj.cameraMode);
     }
 

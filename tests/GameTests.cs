@@ -268,10 +268,10 @@ public class GameTests : IDisposable
         Do("wait 5");
         Assert.Equal(RCC_Camera.CameraMode.TPS, RCC_Camera.obj.cameraMode);
 
+        Host.Start();
         Action<string> build = Engine.build;
         Engine.build = scene => { build(scene); Engine.objects.Remove(Find("RCC_DashboardInputs")); };
-        UnityEngine.SceneManagement.SceneManager.LoadScene("URGame");
-        Engine.EndFrame();
+        Do("CityThemeButton");
         Assert.DoesNotContain("Exception", Do("OnTriggerEnter", "wait 1.1"));
         Assert.False(Shown("Home"));
         Assert.Equal(RCC_Camera.CameraMode.WHEEL, RCC_Camera.obj.cameraMode);

@@ -33,10 +33,9 @@ public class PurchaseChecr : MonoBehaviour {
     void CheckLock()
     {
 
-        // True means the vehicle is unlocked, despite the variable name.
-        bool vlocked = GameManager.IsVUnLocked(vname);
+        bool unlocked = GameManager.IsVUnLocked(vname);
 
-        if (vlocked)
+        if (unlocked)
         {
            
             Lockset.SetActive(false);

@@ -66,8 +66,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public static int GetVideoCount(string vname)
     {
-        int cost = 0;
-        string[] vlocks = GetVlocks();
+        int count = 0;
 
         if (!PlayerPrefs.HasKey("VideoUnlockers"))
         {
@@ -80,12 +79,12 @@ public class GameManager : MonoBehaviour {
         {
             if (vname == DefinedNames[i])
             {
-                cost = vidlocks[i];
+                count = vidlocks[i];
                 break;
             }
         }
 
-        return cost;
+        return count;
 
     }
 

@@ -119,7 +119,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public static void UnlockAllVehicles()
     {
-        for (int j = 0; j < 50; j++)
+        for (int j = 0; j < DefinedNames.Length; j++)
         {
             UnLockVehicle(DefinedNames[j]);
         }

@@ -50,7 +50,7 @@ public class LevelComplete : MonoBehaviour {
     GameObject playcanvas, bgmusic;
     public static GameObject playercarsounds;
 
-    bool _isplayeed;
+    bool _isplayed;
 
     public Sprite citythemeimg;
     public Sprite pandorathemeimg;
@@ -148,7 +148,7 @@ public class LevelComplete : MonoBehaviour {
 
     public void ShowLCPage()
     {
-        _isplayeed = false;
+        _isplayed = false;
         LCPage.SetActive(true);
         RVehicleStarter.obj.mobilecontrols.SetActive(false);
 
@@ -221,7 +221,7 @@ public class LevelComplete : MonoBehaviour {
     /// </summary>
     void OnApplicationFocus()
     {
-        if (_isplayeed)
+        if (_isplayed)
         {
             doublereward.interactable = false;
         }
@@ -376,7 +376,7 @@ public class LevelComplete : MonoBehaviour {
     {
 
         AdsManager.Instance.ShowRewardedVideo(RewardType.DoubleReward);
-        _isplayeed = true;
+        _isplayed = true;
     }
 
     public void FreeCashClick()

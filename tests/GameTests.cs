@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, played through the example host's scenes, messages and
-/// frame clock, then the rules the jobs rest on.
+/// One test a job, played through the example host's scenes, messages and frame clock, then the
+/// rules the jobs rest on.
 /// </summary>
 public class GameTests : IDisposable
 {
@@ -49,7 +49,7 @@ public class GameTests : IDisposable
     static int Cash { get { return GameManager.GetAvailableCash(); } }
 
     [Fact]
-    public void M1_OpenMenu()
+    public void OpenMenu()
     {
         Menu menu = Script<Menu>();
         Assert.Equal("SOUND-ON", menu.audiotxt.text);
@@ -64,7 +64,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M2_SoundToggle()
+    public void SoundToggle()
     {
         Do("Audio_Click");
         Assert.Equal("SOUND-OFF", Script<Menu>().audiotxt.text);
@@ -76,7 +76,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M3_Settings()
+    public void Settings()
     {
         Do("Audio_Click", "OnSettingsClick");
         Assert.True(Shown("setpage"));
@@ -85,7 +85,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M4_StorePrices()
+    public void StorePrices()
     {
         Do("StoreClick");
         Assert.True(Shown("storepage") && Shown("storeblackbg"));
@@ -99,7 +99,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M5_Help()
+    public void Help()
     {
         Assert.False(Shown("helppage"));
         Do("OnHelpClick");
@@ -107,7 +107,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M6_Home()
+    public void MenuHome()
     {
         Do("StoreClick", "OnHelpClick", "OnPlayClick", "wait 0.2", "OnHomeClick");
         Assert.True(Shown("mpage"));
@@ -115,7 +115,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M7_Play()
+    public void Play()
     {
         Do("OnPlayClick");
         Assert.False(Shown("mpage") || Shown("ThemeSelection"));
@@ -124,7 +124,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M8_Themes()
+    public void Themes()
     {
         Do("CityThemeButton");
         Assert.Equal("URGame", Application.loadedLevelName);
@@ -135,7 +135,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M9_MenuPurchases()
+    public void MenuPurchases()
     {
         string said = Do("NoAdsClick", "wait 3.5");
         Assert.Contains("Toast:", said);
@@ -147,20 +147,20 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void M10_MoreGames()
+    public void MenuMoreGames()
     {
         Assert.Contains("Open URL: " + Script<AdsManager>().moreGamesUrl, Do("OnMoreGamesClick"));
     }
 
     [Fact]
-    public void G1_Price()
+    public void Price()
     {
         Assert.Equal(2500, GameManager.GetCost("C4"));
         Assert.Equal(-1, GameManager.GetCost("C99"));
     }
 
     [Fact]
-    public void G2_VideoCounts()
+    public void VideoCounts()
     {
         Assert.Equal(3, GameManager.GetVideoCount("C2"));
         GameManager.DecVideoCount("C2");
@@ -169,7 +169,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G3_Cash()
+    public void CashBalance()
     {
         GameManager.AddCash(100);
         GameManager.DeductCash(40);
@@ -179,7 +179,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void G4_Unlocks()
+    public void Unlocks()
     {
         Assert.False(GameManager.IsVUnLocked("C2"));
         GameManager.UnLockVehicle("C2");
@@ -210,7 +210,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void P1_LockCheck()
+    public void LockCheck()
     {
         GameManager.AddCash(70);
         Do("CityThemeButton", "vehicle C4");
@@ -227,7 +227,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void P2_BuyWithCash()
+    public void BuyWithCash()
     {
         GameManager.AddCash(2499);
         Assert.Contains("Toast: Not Enough Cash!", Do("CityThemeButton", "vehicle C4", "OnBuyClick"));
@@ -242,7 +242,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void P3_WatchVideoToUnlock()
+    public void WatchVideoToUnlock()
     {
         Do("CityThemeButton", "vehicle C2", "OnWatchVidClick", "OnApplicationFocus", "wait 0.6");
         Assert.Equal("2", Script<PurchaseChecr>().videocount.text);
@@ -252,7 +252,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void S1_StuntTrigger()
+    public void StuntTrigger()
     {
         Do("CityThemeButton", "OnTriggerEnter");
         Assert.True(EnterStartStunts.startedstunts);
@@ -278,7 +278,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L1_LevelCompletePage()
+    public void LevelCompletePage()
     {
         Do("CityThemeButton", "damage 4.37", "ShowLCPage");
         LevelComplete page = Script<LevelComplete>();
@@ -297,7 +297,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L2_NextAndRetry()
+    public void NextAndRetry()
     {
         Do("CityThemeButton", "ShowLCPage");
         LevelComplete page = Script<LevelComplete>();
@@ -323,7 +323,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L3_SharePopupAndRatePopup()
+    public void SharePopupAndRatePopup()
     {
         Do("CityThemeButton", "ShowLCPage", "ShowSharePopup");
         LevelComplete page = Script<LevelComplete>();
@@ -338,7 +338,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L4_Home()
+    public void LevelCompleteHome()
     {
         Do("CityThemeButton", "OnTriggerEnter", "ShowLCPage", "OnHomeClick");
         Assert.False(EnterStartStunts.startedstunts);
@@ -347,7 +347,7 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L5_DoubleReward()
+    public void DoubleReward()
     {
         Do("CityThemeButton", "damage 5", "ShowLCPage");
         int cash = Cash;
@@ -360,20 +360,20 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L6_FreeCash()
+    public void FreeCash()
     {
         Do("CityThemeButton", "FreeCashClick");
         Assert.Equal(Script<AdsManager>().freeCash, Cash);
     }
 
     [Fact]
-    public void L7_Share()
+    public void Share()
     {
         Assert.Contains("Facebook share: ", Do("CityThemeButton", "OnShareClick"));
     }
 
     [Fact]
-    public void L8_Shop()
+    public void Shop()
     {
         Billing.prices["cashpack1"] = "$0.99";
         Do("CityThemeButton", "OnCashClick");
@@ -389,14 +389,14 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void L9_MoreGames()
+    public void LevelCompleteMoreGames()
     {
         Do("CityThemeButton");
         Assert.Contains("Open URL: " + Script<AdsManager>().moreGamesUrl, Do("ShowMoreGames"));
     }
 
     [Fact]
-    public void L10_CashAfterFocus()
+    public void CashAfterFocus()
     {
         Do("CityThemeButton", "ShowLCPage");
         GameManager.AddCash(100);
